@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public partial class Under_Tab_Appear : MonoBehaviour
+{
+	public GameObject[] tabs;
+	public GameObject underground;
+	// Use this for initialization
+	void Start()
+	{
+		underground = GameObject.Find("underground");
+
+	}
+
+    /// <summary>
+    /// Tabs show only when the collider hits the object named underground.
+    /// </summary>
+    private void OnTriggerEnter(Collider col)
+    {
+		if(col.gameObject == underground)
+        {
+			Tabs_Appear();
+        }
+    }
+}
