@@ -21,4 +21,12 @@ public partial class Under_Tab_Appear : MonoBehaviour
 			Tabs_Appear();
         }
     }
+
+	void Tabs_Appear()
+	{
+		foreach (GameObject tab in tabs)
+		{
+			tab.SetActive(true);
+		}
+	}
 }
