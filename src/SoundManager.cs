@@ -9,7 +9,7 @@ using UnityEngine;
 public class SoundManager : MonoBehaviour
 {
     public bool stop_fade_in = false;
-    public bool[] music_select = { true, false, false, false, false };
+    public bool[] music_select = { true, false, false, false, false, false };
 
     /// <summary>
     /// Instance field, not static, so each SoundManager starts with it null and the duplicate check
@@ -105,8 +105,7 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// pos picks a track from 0 to 5 and -1 stops all music; music_select holds five entries, so
-    /// pos 5 or above throws after the tracks are stopped.
+    /// pos picks a track from 0 to 5 and -1 stops all music.
     /// </summary>
     public void ChangeMusic(int pos, bool fade = false)
     {
