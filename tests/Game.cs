@@ -110,6 +110,60 @@ public abstract class Game
         return go;
     }
 
+    /// <summary>A VR pull tab at `position`, free along x only, inactive until the caller shows it.</summary>
+    protected static Pull_Tab_Locked Tab(string name = "Tab", Vector3 position = default)
+    {
+        var tab = Obj(name, position: position, active: false).AddComponent<Pull_Tab_Locked>();
+        tab.lock_y = tab.lock_z = true;
+        tab.min_x = position.x - 5;
+        tab.max_x = position.x + 5;
+        tab.min_distance = 0.1f;
+        tab.max_distance = 1;
+        tab.gameObject.AddComponent<OVRGrabbable>();
+        return tab;
+    }
+
+    /// <summary>Moves the tab along -x, the way a pull goes, and runs a frame.</summary>
+    protected static void Pull(Component tab, float distance)
+    {
+        tab.transform.position = tab.transform.position - new Vector3(distance, 0, 0);
+        Frames();
+    }
+
+    /// <summary>A Floating_Text_Controller with `lines` spoken lines and their hidden book texts.</summary>
+    protected static Floating_Text_Controller FloatingText(int lines, Vector3 position = default)
+    {
+        var go = Obj("Floating_Text", position: position, active: false);
+        go.AddComponent<ParticleSystem>().playOnAwake = false;
+        Sounds(go, Enumerable.Range(0, lines).Select(i => i.ToString()).ToArray());
+        var text = go.AddComponent<Floating_Text_Controller>();
+        text.text_background = Obj("Text_Background", active: false);
+        text.dialog_objects = new GameObject[lines];
+        text.book_texts = new GameObject[lines];
+        for (int i = 0; i < lines; i++)
+        {
+            text.dialog_objects[i] = Obj("Line_" + i, "Floating_Text");
+            Engine.MakePrefab(text.dialog_objects[i]);
+            var page = Obj("Book_Text_" + i, position: position + new Vector3(30, 0, i * 10), active: false);
+            page.AddComponent<MeshRenderer>().enabled = false;
+            page.AddComponent<MeshCollider>().enabled = false;
+            var box = page.AddComponent<BoxCollider>();
+            box.enabled = false;
+            box.isTrigger = true;
+            page.AddComponent<ParticleSystem>().playOnAwake = false;
+            var controller = page.AddComponent<Book_Text_Controller>();
+            controller.floating_text = go;
+            controller.text_background = text.text_background;
+            page.SetActive(true);
+            text.book_texts[i] = page;
+        }
+        go.SetActive(true);
+        return text;
+    }
+
+    protected static string Showing(Floating_Text_Controller text) =>
+        string.Join(",", text.GetComponentsInChildren<Transform>().Where(t => t.CompareTag("Floating_Text")).Select(t => t.name));
+
     protected static void Frames(int count = 1)
     {
         for (int i = 0; i < count; i++) Engine.RunFrame();
