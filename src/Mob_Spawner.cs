@@ -95,9 +95,8 @@ public class Mob_Spawner : MonoBehaviour
 
             yield return new WaitForSeconds(spawn_delay);
 
-            // The check uses Count - 1, so a looping list of 3 spawns 0, 1, 2, then 1, 2
-            // repeatedly; entry 0 never comes back.
-            if (loop_through_list && spawn_object_index >= spawn_objects.Count - 1)
+            // Wraps after the last entry, so a looping list of 3 spawns 0, 1, 2, 0, 1, 2, ...
+            if (loop_through_list && spawn_object_index >= spawn_objects.Count)
             {
                 spawn_object_index = 0;
             }
