@@ -15,8 +15,8 @@ public class Analog_Movement : MonoBehaviour {
     // Boundries for player movement
     public float max_player_x = 1f;
     public float min_player_x = -90f;
-    public float max_player_z = -70f;
-    public float min_player_z = 70f;
+    public float max_player_z = 70f;
+    public float min_player_z = -70f;
 
 	// Use this for initialization
 	void Start () {
