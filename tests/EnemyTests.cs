@@ -104,6 +104,7 @@ public class EnemyTests : Game
         facing.AddComponent<Mob_Change_Facing>();
         var turner = Obj("Turner", position: new Vector3(-20, 0, 0)).AddComponent<Change_Mob_Rotation>();
         turner.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        turner.rotation_y = 90;
         var despawn = Obj("Despawn", position: new Vector3(-40, 0, 0)).AddComponent<Despawn_Mobs>();
         despawn.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         var house = Mob("House_Mob", new Vector3(0, 0, -50), abigail);
@@ -133,7 +134,7 @@ public class EnemyTests : Game
         facing.GetComponent<Mob_Change_Facing>().enabled = false;
         agent_of.Warp(new Vector3(-20, 0, 0));
         Frames();
-        Assert.Equal(180, facing.transform.eulerAngles.y, 3);
+        Assert.Equal(90, facing.transform.eulerAngles.y, 3);
         var bystander = Obj("Bystander", position: new Vector3(-40, 0, 0));
         bystander.AddComponent<BoxCollider>();
         agent_of.Warp(new Vector3(-40, 0, 0));
