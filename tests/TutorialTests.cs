@@ -16,7 +16,11 @@ public class TutorialTests : Game
         desk.button = Obj("Star_Button", parent: desk.transform, position: new Vector3(0, 1, 2));
         desk.distance = new Vector3(0, 0.1f, 0);
         foreach (var name in new[] { "Press", "Release" })
-            desk.gameObject.AddComponent<AudioSource>().clip = Clip(name);
+        {
+            var source = desk.gameObject.AddComponent<AudioSource>();
+            source.clip = Clip(name);
+            source.playOnAwake = false;
+        }
         tutorial = Obj("Tutorial", active: false).AddComponent<Tutorial>();
         tutorial.gameObject.AddComponent<AudioSource>().clip = Clip("Confirm");
         tutorial.desk_button = desk.gameObject;
