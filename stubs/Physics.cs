@@ -203,10 +203,10 @@ namespace UnityEngine
                 for (int j = i + 1; j < live.Count; j++)
                     if (live[i].gameObject != live[j].gameObject && Overlap(live[i], live[j]))
                         now.Add((live[i], live[j]));
-            var ended = contacts.Where(p => !now.Contains(p) && p.Item1.Live && p.Item2.Live).ToList();
             var before = new HashSet<(Collider, Collider)>(contacts);
             contacts.Clear();
             contacts.UnionWith(now);
+            var ended = before.Where(p => !contacts.Contains(p) && p.Item1.Live && p.Item2.Live).ToList();
             foreach (var pair in now)
                 if (pair.Item1.Live && pair.Item2.Live) Notify(pair, before.Contains(pair) ? "Stay" : "Enter");
             foreach (var pair in ended) Notify(pair, "Exit");
