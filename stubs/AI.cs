@@ -36,7 +36,8 @@ namespace UnityEngine.AI
             Vector3 from = transform.position;
             Vector3 to = has_path ? Vector3.MoveTowards(from, target, speed * dt) : from;
             velocity = (to - from) / dt;
-            if (to != from) transform.position = to;
+            // Compared exactly: the engine-like != would skip a last step under 1e-5.
+            if (!to.Equals(from)) transform.position = to;
         }
     }
 

@@ -36,7 +36,8 @@ public class AbigailTests : Game
     public void Walking_shows_the_walking_model_with_its_sound_and_standing_the_idle_one()
     {
         Scene();
-        agent.SetDestination(Left(0) + new Vector3(0, 0, 20));
+        agent.speed = 10;
+        agent.SetDestination(Left(0) + new Vector3(24, 0, 18));
         Frames(2);
         Assert.Equal(4, Shown());
         Assert.True(Playing("WALKING_SOUNDFX"));

@@ -124,7 +124,8 @@ public class ObjectTests : Game
         Hands();
         var go = Obj("Walk_Target", active: false);
         var target = go.AddComponent<Set_Abigail_Target>();
-        target.target = Obj("Spot", position: new Vector3(-10, 0, 14));
+        agent.speed = 10;
+        target.target = Obj("Spot", position: Left(0) + new Vector3(24, 0, 18));
         target.one_time = true;
         target.can_move_after_arrival = true;
         target.enabled = false;
