@@ -68,6 +68,7 @@ public class Puzzle_Rotatation : MonoBehaviour {
                 print("setting rotaiton to identity");
                 // Sets world identity rather than the target's rotation.
                 transform.rotation = Quaternion.identity;
+                rotation_match = true;
             }
         }
     }
@@ -81,6 +82,7 @@ public class Puzzle_Rotatation : MonoBehaviour {
 
             print("setting position to target");
             transform.position = target_piece.position;
+            position_match = true;
             CheckRotation();
         }
     }

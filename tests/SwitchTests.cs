@@ -203,9 +203,15 @@ public class SwitchTests : Game
         Assert.Equal(1, rock.transform.position.y, 1);
 
         Assert.Equal(new Vector3(10, 0, 0), piece.transform.position);
+        piece.transform.rotation = Quaternion.Euler(0, 30, 0);
         piece.transform.position = new Vector3(10, 0, 2.5f);
         Frames();
         Assert.Equal(new Vector3(10, 0, 3), piece.transform.position);
         Assert.False(piece.GetComponent<Rigidbody>().useGravity);
+        Frames();
+        Assert.Equal(31, piece.transform.eulerAngles.y, 3);
+        Seconds(6);
+        Assert.Equal(Quaternion.identity, piece.transform.rotation);
+        Assert.Equal(new Vector3(10, 0, 3), piece.transform.position);
     }
 }
