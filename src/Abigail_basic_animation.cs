@@ -85,7 +85,7 @@ public class Abigail_basic_animation : MonoBehaviour
                         Switch_Animation_State(4);
                     }
                 }
-                if (abigail_state.get_act() == 3)
+                if (abigail_state.get_act() >= 2)
 
                 {
                     if (!left_hand.sister_can_move || !right_hand.sister_can_move)
@@ -124,10 +124,10 @@ public class Abigail_basic_animation : MonoBehaviour
                     Switch_Animation_State(0);
                 }
             }
-            if (abigail_state.get_act() == 3)
+            if (abigail_state.get_act() >= 2)
             {
-                // Act 3 state 8 shows model 8. endAltarAnimation sets the state back to 0 after
-                // one second.
+                // From act 2 on, state 8 shows model 8. endAltarAnimation sets the state back to 0
+                // after one second.
                 if (abigail_state.get_state() == 8)
                 {
                     Switch_Animation_State(8);

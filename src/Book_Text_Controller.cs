@@ -62,9 +62,9 @@ public class Book_Text_Controller : MonoBehaviour
     void ActivateText()
     {
         float distance = Vector3.Distance(floating_text.transform.position, transform.position);
-        // The text appears when the effect should arrive, for example 15 units / 30 = 0.5 s. The
-        // divisor is fixed at 30, so it matches effect_object_speed only at its default.
-        coroutine = WaitAndActivateFloat((distance/ 30f), floating_text, my_number);
+        // The text appears when the effect should arrive, for example 15 units / 30 = 0.5 s at the
+        // default effect_object_speed.
+        coroutine = WaitAndActivateFloat((distance/ effect_object_speed), floating_text, my_number);
         StartCoroutine(coroutine);
         spawned_effect_object = Instantiate(effect_object, transform);
         effect_object_script = spawned_effect_object.GetComponent<Text_Effect_Controller>();

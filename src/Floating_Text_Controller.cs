@@ -21,6 +21,7 @@ public class Floating_Text_Controller : MonoBehaviour {
     bool currently_active;
     SoundManager my_sound;
     int current_dialog_in_order = -1;
+    int dialogs_shown;
 
     // Use this for initialization
     void Start() {
@@ -39,6 +40,7 @@ public class Floating_Text_Controller : MonoBehaviour {
 
     public void Show_Text_Number(int text_num)
     {
+        dialogs_shown++;
         // In-order mode ignores text_num when picking the prefab and sound; a running counter
         // selects them instead.
         if (show_in_order)
@@ -97,7 +99,7 @@ public class Floating_Text_Controller : MonoBehaviour {
         {
             // Only the first two in-order dialogs schedule a reveal, of book text 1 and 2
             // respectively.
-            if(current_dialog_in_order == 0)
+            if(current_dialog_in_order == 0 && book_texts.Length > 1)
             {
                 coroutine = WaitAndActivateBook(in_order_first_delay, book_texts[current_dialog_in_order + 1]);
                 StartCoroutine(coroutine);
@@ -134,16 +136,20 @@ public class Floating_Text_Controller : MonoBehaviour {
     }
 
     /// <summary>
-    /// After the wait, clears the dialog, then after one more second shows and enables the book
-    /// text.
+    /// After the wait, clears the dialog unless a newer one has been shown, then after one more
+    /// second shows and enables the book text.
     /// </summary>
     System.Collections.IEnumerator WaitAndActivateBook(float waitTime, GameObject my_book_text)
     {
+        int my_dialog = dialogs_shown;
         yield return new WaitForSeconds(waitTime);
         my_particle_system.Play();
-        Destroy(GameObject.FindGameObjectWithTag("Floating_Text"));
-        currently_active = false;
-        text_background.SetActive(false);
+        if (my_dialog == dialogs_shown)
+        {
+            Destroy(GameObject.FindGameObjectWithTag("Floating_Text"));
+            currently_active = false;
+            text_background.SetActive(false);
+        }
 
         yield return new WaitForSeconds(1);
         // The book text needs a MeshRenderer, MeshCollider, BoxCollider, Book_Text_Controller and

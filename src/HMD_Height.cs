@@ -28,8 +28,8 @@ public class HMD_Height : MonoBehaviour
         try
         {
             grab_script = this.gameObject.GetComponent<OVRGrabbable>();
-            height_knob = GameObject.Find("HeightKnob");
-            hmd_player = GameObject.Find("OVRPlayerController");
+            if (!height_knob) height_knob = GameObject.Find("HeightKnob");
+            if (!hmd_player) hmd_player = GameObject.Find("OVRPlayerController");
             left_hand_anchor = GameObject.Find("LeftHandAnchor");
             right_hand_anchor = GameObject.Find("RightHandAnchor");
             mat = this.gameObject.GetComponent<Renderer>().material;

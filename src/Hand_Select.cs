@@ -13,6 +13,10 @@ public class Hand_Select : MonoBehaviour
     public GameObject point_end;
     public UnityEngine.AI.NavMeshAgent sister;
     public bool sister_can_move = true;
+    /// <summary>
+    /// Edge detection: the trigger must drop to 0.5 or below before another press counts.
+    /// </summary>
+    bool confirm_released = true;
     // Use this for initialization
 
     void Start()
@@ -46,6 +50,11 @@ public class Hand_Select : MonoBehaviour
         }
         RaycastHit hit;
 
+        if (OVRInput.Get(OVRInput.Axis1D.SecondaryIndexTrigger) <= 0.5f)
+        {
+            confirm_released = true;
+        }
+
         Debug.DrawRay(transform.position, transform.forward * 100, Color.green);
 
         // Shoots raycast from the hand and returns RaycastHit structure.
@@ -58,9 +67,10 @@ public class Hand_Select : MonoBehaviour
             hit.transform.gameObject.SendMessage("Hover", SendMessageOptions.DontRequireReceiver);
 
 
-            // No release check here, so holding the trigger repeats the action every frame.
-            if (OVRInput.Get(OVRInput.Axis1D.SecondaryIndexTrigger) > 0.5f)
+            if (OVRInput.Get(OVRInput.Axis1D.SecondaryIndexTrigger) > 0.5f && confirm_released)
             {
+                confirm_released = false;
+
                 if (hit.transform.gameObject.CompareTag("Panel_Turner_Next") && sister_can_move == true)
                 {
 

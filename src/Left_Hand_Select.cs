@@ -45,6 +45,12 @@ public class Left_Hand_Select : MonoBehaviour {
         }
         RaycastHit hit;
 
+        // Release is seen whether or not the ray hits something.
+        if (OVRInput.Get(OVRInput.RawAxis1D.LIndexTrigger) <= 0.5f)
+        {
+            confirm_released = true;
+        }
+
         Debug.DrawRay(transform.position, transform.forward * 200, Color.green);
 
         // Shoots raycast from the hand and returns RaycastHit structure.
@@ -54,14 +60,6 @@ public class Left_Hand_Select : MonoBehaviour {
             point_end.transform.position = hit.point;
 
             hit.transform.gameObject.SendMessage("Hover", SendMessageOptions.DontRequireReceiver);
-
-            // Release is only seen while the ray hits something, so letting go while pointing at
-            // nothing keeps the press latched.
-            if (OVRInput.Get(OVRInput.RawAxis1D.LIndexTrigger) <= 0.5f)
-            {
-                confirm_released = true;
-            }
-
 
             if (OVRInput.Get(OVRInput.RawAxis1D.LIndexTrigger) > 0.5f && confirm_released)
             {

@@ -38,7 +38,7 @@ public class Pull_Tab : MonoBehaviour
         else
             axis = "Mouse X";   
 
-        // A false pull_direction negates the range and start values and the step directions.
+        // A false pull_direction negates the range values and the step directions.
         if(pull_direction)
         {
             alignment = 1;
@@ -57,7 +57,7 @@ public class Pull_Tab : MonoBehaviour
             moveUp = Vector3.down * Time.deltaTime * 7;
             moveDown = Vector3.up * Time.deltaTime * 7;
             range_max = -maximum_range;
-            position = -start_position;
+            position = start_position;
             range_min = -minimum_range;
         }
 

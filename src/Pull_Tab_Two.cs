@@ -56,7 +56,7 @@ public class Pull_Tab_Two : MonoBehaviour
             moveUp = Vector3.down * Time.deltaTime * 7;
             moveDown = Vector3.up * Time.deltaTime * 7;
             range_max = -maximum_range;
-            position = -start_position;
+            position = start_position;
             range_min = -minimum_range;
         }
 

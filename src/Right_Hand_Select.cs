@@ -41,6 +41,12 @@ public class Right_Hand_Select : MonoBehaviour {
         {
             return;
         }
+        // Half-pull is the threshold; the trigger must go back to 0.5 or below before another
+        // press counts, so holding it fires once. Release is seen whether or not the ray hits.
+        if (OVRInput.Get(OVRInput.RawAxis1D.RIndexTrigger,OVRInput.Controller.Active) <= .5f)
+        {
+            confirm_released = true;
+        }
         // makes a ray trace in editor for manual debugging
         Debug.DrawRay  (transform.position, transform.forward * 200, Color.green);
 
@@ -56,14 +62,6 @@ public class Right_Hand_Select : MonoBehaviour {
             point_end.transform.position = hit.point;
             // Hover is sent every frame the ray hits something.
             hit.transform.gameObject.SendMessage("Hover", SendMessageOptions.DontRequireReceiver);
-
-
-            // Half-pull is the threshold; the trigger must go back to 0.5 or below before another
-            // press counts, so holding it fires once.
-            if (OVRInput.Get(OVRInput.RawAxis1D.RIndexTrigger,OVRInput.Controller.Active) <= .5f)
-            {
-                confirm_released = true;
-            }
 
             // The proper interaction script is the looking for the tag of the object-
             if (OVRInput.Get(OVRInput.RawAxis1D.RIndexTrigger, OVRInput.Controller.Active) > .5f && confirm_released == true)

@@ -23,6 +23,11 @@ public class Sound
     /// </summary>
     [HideInInspector]
     public float fade_delay_intervals;
+    /// <summary>
+    /// Set while this sound fades out, so its own fade-in stops.
+    /// </summary>
+    [HideInInspector]
+    public bool fading_out;
     
     public AudioSource source;
 

@@ -183,8 +183,8 @@ public class SoundManager : MonoBehaviour
     IEnumerator FadeIn(Sound sound)
     {
         sound.source.volume = 0.0f;
-        // Stops early when any fade-out sets stop_fade_in, leaving the volume wherever it was.
-        while(sound.source.volume < sound.volume && !stop_fade_in)
+        // Stops early when this sound starts fading out, leaving the volume wherever it was.
+        while(sound.source.volume < sound.volume && !sound.fading_out)
         {
             // Steps by one twentieth of the target volume and clamps, so the last step cannot
             // overshoot.
@@ -200,8 +200,9 @@ public class SoundManager : MonoBehaviour
 
     IEnumerator FadeOut(Sound sound)
     {
-        // Shared flag: a fade-out halts every running fade-in, not only the one for this sound.
+        // stop_fade_in tells that a fade-out runs; only this sound's own fade-in halts.
         stop_fade_in = true;
+        sound.fading_out = true;
         while (sound.source.volume > 0.0f)
         {
             sound.source.volume -= (sound.volume/20);
@@ -212,6 +213,7 @@ public class SoundManager : MonoBehaviour
             yield return new WaitForSeconds(sound.fade_delay_intervals);
         }
         stop_fade_in = false;
+        sound.fading_out = false;
         Debug.Log(sound.name + " " + sound.fade_delay_intervals);
         sound.Stop();
     }

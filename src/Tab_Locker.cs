@@ -33,8 +33,8 @@ public class Tab_Locker : MonoBehaviour
 
         Vector3 tab_position = gameObject.transform.position;
 
-        // Once unlocked, it locks again when moved back within 1 unit of its start, snapping to
-        // that start.
+        // Once unlocked and 1 unit or more from its start, it locks again when moved back within 1
+        // unit of its start, snapping to that start.
         if (relock_tab)
         {
             if (Vector3.Distance(tab_position, initial_position) < 1.0f)
@@ -50,7 +50,7 @@ public class Tab_Locker : MonoBehaviour
         // axis must still move in the positive direction.
         if (tab_position.x - initial_position.x > minx_travel && tab_position.y - initial_position.y > miny_travel && tab_position.z - initial_position.z > minz_travel) {
             lock_tab = false;
-            relock_tab = true;
+            relock_tab = Vector3.Distance(tab_position, initial_position) >= 1.0f;
         }
         
 

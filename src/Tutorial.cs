@@ -348,15 +348,18 @@ public class Tutorial : MonoBehaviour
     {
         yield return new WaitForSeconds(5.0f);
 
+        // Ends the running step as well; this coroutine still runs on to its next yield.
+        StopAllCoroutines();
         arrow_plunger.SetActive(true);
         star_cover.Play();
         text_PS.Play();
         tutorial_button.SetActive(false);
         closed_book.SetActive(true);
 
-        // Removes every tutorial object, so running step coroutines may hit destroyed references.
         Destroy(tutorial_objects);
         ignore_input = false;
+        // The tutorial is over, so later presses start no step.
+        enabled = false;
         yield return null;
     }
 

@@ -180,7 +180,7 @@ namespace UnityEngine
             coroutines.Remove(routine);
         }
 
-        internal void StopAllCoroutines()
+        public void StopAllCoroutines()
         {
             foreach (var c in coroutines) c.done = true;
             coroutines.Clear();

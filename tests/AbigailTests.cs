@@ -79,5 +79,10 @@ public class AbigailTests : Game
         Seconds(1);
         Assert.Equal(0, state.get_state());
         Assert.Equal(0, Shown());
+        Seconds(1);
+        state.set_act(2);
+        state.set_state(8);
+        Frames(2);
+        Assert.Equal(8, Shown());
     }
 }

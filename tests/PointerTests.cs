@@ -83,10 +83,10 @@ public class PointerTests : Game
         Assert.False(next.player_moved);
         Assert.Equal(Left(0), agent.destination);
 
-        // Hand_Select, on the same trigger, fires every frame.
+        // Hand_Select, on the same trigger, also fires once per pull.
         hand.SetActive(true);
         Frames(3);
-        Assert.Equal(0.25f, AudioListener.volume, 3);
+        Assert.Equal(0.15f, AudioListener.volume, 3);
         OVRInput.Set(OVRInput.RawAxis1D.RIndexTrigger, 0);
         hand.SetActive(false);
         right_hand.SetActive(false);
@@ -95,7 +95,7 @@ public class PointerTests : Game
         left_hand.SetActive(true);
         OVRInput.Set(OVRInput.RawAxis1D.LIndexTrigger, 1);
         Frames(3);
-        Assert.Equal(0.30f, AudioListener.volume, 3);
+        Assert.Equal(0.20f, AudioListener.volume, 3);
     }
 
     [Fact]

@@ -40,20 +40,18 @@ public class SoundTests : Game
         System.Console.SetOut(console);
         Assert.Contains("Sound not found", log.ToString());
 
+        // One track fades out while the next fades in, as ChangeMusic does with fade.
         sound.PlaySound("OUT");
         sound.StopSound("OUT", true);
-        Seconds(1);
-        Assert.InRange(sound.GetSound("OUT").source.volume, 0.4f, 0.5f);
-        Assert.True(Playing("OUT"));
-        Seconds(1.1f);
-        Assert.Equal(0, sound.GetSound("OUT").source.volume);
-        Assert.False(Playing("OUT"));
-
         sound.PlaySound("IN");
         Assert.Equal(0.05f, sound.GetSound("IN").source.volume, 3);
         Seconds(1);
+        Assert.InRange(sound.GetSound("OUT").source.volume, 0.4f, 0.5f);
+        Assert.True(Playing("OUT"));
         Assert.InRange(sound.GetSound("IN").source.volume, 0.5f, 0.6f);
-        Seconds(1);
+        Seconds(1.1f);
+        Assert.Equal(0, sound.GetSound("OUT").source.volume);
+        Assert.False(Playing("OUT"));
         Assert.Equal(1, sound.GetSound("IN").source.volume);
     }
 

@@ -243,6 +243,11 @@ public class TabTests : Game
         var two = Obj("Tab_Two", active: false).AddComponent<Pull_Tab_Two>();
         two.tab = two.gameObject;
         two.gameObject.SetActive(true);
+        var reversed = Obj("Reversed_Tab", active: false).AddComponent<Pull_Tab_Two>();
+        reversed.tab = reversed.gameObject;
+        reversed.pull_direction = false;
+        reversed.start_position = 1;
+        reversed.gameObject.SetActive(true);
         var locker = Obj("Locked_Tab", position: new Vector3(20, 0, 0), active: false).AddComponent<Tab_Locker>();
         locker.lock_x = locker.lock_y = locker.lock_z = true;
         locker.minx_travel = locker.miny_travel = locker.minz_travel = 0.5f;
@@ -254,11 +259,15 @@ public class TabTests : Game
         two.SendMessage("Activate");
         Frames();
         Assert.Equal(2 * 7 / 60f, two.transform.position.y, 3);
+        Assert.True(reversed.pulledToEnd());
 
         var start = locker.transform.position;
         locker.transform.position = start + new Vector3(0.6f, 0.6f, 0.3f);
         Frames();
         Assert.Equal(start, locker.transform.position);
+        locker.transform.position = start + new Vector3(0.55f, 0.55f, 0.55f);
+        Frames(2);
+        Assert.False(locker.Tab_Locked());
         locker.transform.position = start + new Vector3(2, 2, 2);
         Frames();
         Assert.False(locker.Tab_Locked());

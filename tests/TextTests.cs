@@ -57,7 +57,10 @@ public class TextTests : Game
         Assert.True(text.GetComponent<SoundManager>().GetSound("1").isPlaying());
         Seconds(4.9f);
         Assert.False(Revealed(text.book_texts[1]));
-        Seconds(1.1f);
+        Seconds(0.6f);
+        Assert.Equal("Line_1(Clone)", Showing(text));
+        Assert.True(text.text_background.activeSelf);
+        Seconds(0.5f);
         Assert.True(Revealed(text.book_texts[1]));
     }
 

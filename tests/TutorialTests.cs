@@ -139,5 +139,7 @@ public class TutorialTests : Game
         Assert.True(tutorial.closed_book.activeSelf);
         Assert.False(tutorial.tutorial_button.activeSelf);
         Assert.True(tutorial.tutorial_objects == null);
+        Seconds(15);
+        Assert.True(tutorial.text_billboard.enabled);
     }
 }
