@@ -34,18 +34,16 @@ public class Check_Select : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // If one_time is set, triggered is true after the first frame, so the star is forced off
-        // at most on that frame.
+        // If one_time is set, triggered is true once the star has been forced off, so it is forced
+        // off only that once.
         if (!left_hand_select_script.sister_can_move &&
             !right_hand_select_script.sister_can_move && !triggered)
         {
             off_star.SetActive(true);
             on_star.SetActive(false);
+            if (one_time)
+                triggered = true;
         }
-        // Sets the flag whether or not the star changed, so a one-time check never waits for the
-        // condition.
-        if (one_time)
-            triggered = true;
 
     }
 }

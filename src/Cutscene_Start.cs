@@ -35,15 +35,17 @@ public class Cutscene_Start : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs every frame after the start, setting the size and spawner again each time.
+        // Runs every frame after the start, enabling the spawner each time and restoring the size
+        // once the cutscene has ended.
         if (cutscene_played)
         {
-            abigail.transform.localScale = new Vector3(3, 4, 3);
+            if (!abigail_state.in_cutscene)
+                abigail.transform.localScale = new Vector3(3, 4, 3);
             Mob_Spawner my_mob_spawner = GetComponent<Mob_Spawner>();
             my_mob_spawner.enabled = true;
         }
-        // Uses ==, so the count must match exactly; a num_mobs of 0 starts at once.
-        if (current_num_mobs == num_mobs && !cutscene_played)
+        // Starts once the count reaches num_mobs; a num_mobs of 0 starts at once.
+        if (current_num_mobs >= num_mobs && !cutscene_played)
         {
             
             cutscene_played = true;

@@ -35,9 +35,8 @@ public class Enter_Collider_Enable_Object : MonoBehaviour
             }
         }
 
-        // replay is cleared even when a non-character touch was filtered out, so with both flags
-        // set that touch uses up the single trigger.
-        if (one_time)
+        // Only a touch that enabled the objects uses up a one-time trigger.
+        if (one_time && (!abigail_touch_only || other.tag == "Abigail"))
         {
             replay = false;
         }

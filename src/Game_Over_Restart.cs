@@ -35,9 +35,9 @@ public class Game_Over_Restart : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(!game_system)
+        if(!panel_system)
         {
-            game_system = GameObject.FindGameObjectWithTag("Panel_System");
+            if (!game_system) game_system = GameObject.FindGameObjectWithTag("Panel_System");
             panel_system = game_system.GetComponent<Panel_Manager>();
             spawn_manager = game_system.GetComponent<Spawn_Manager>();
         }

@@ -60,8 +60,7 @@ public class Meteor_Touch : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         Debug.Log("END_WORLD: " + end_world_script.animationComplete);
-        // meteor_touched is set only after End_Sequence's first 1 second wait, so touches within
-        // that second can start the sequence again.
+        // meteor_touched is set on the touch, so later touches do not start the sequence again.
         if (puzzle_manager.puzzle_solved && end_world_script.animationComplete && !meteor_touched)
         {
             if (other.tag == "Hand")
@@ -70,6 +69,7 @@ public class Meteor_Touch : MonoBehaviour
                 // touched.
                 abigail_state.set_state(8);
 
+                meteor_touched = true;
                 StartCoroutine("End_Sequence");
             }
         }
@@ -156,8 +156,7 @@ public class Meteor_Touch : MonoBehaviour
             marbles[i].GetComponent<Rotate_Object>().enabled = false;
             marbles[i].GetComponent<Levitate>().enabled = false;
             marbles[i].transform.position = original_marble_positions[i];
-            // Quaternion(0,0,0,0) is not a unit rotation, unlike Quaternion.identity.
-            marbles[i].transform.rotation = new Quaternion(0, 0, 0, 0);
+            marbles[i].transform.rotation = Quaternion.identity;
         }
 
         altar_animator.SetBool(altar_animator_hash_meteor_touched, true);

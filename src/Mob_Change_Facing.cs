@@ -6,7 +6,7 @@ using UnityEngine;
 public class Mob_Change_Facing : MonoBehaviour
 {
     /// <summary>
-    /// last_z is set only in Start, so facing compares with the spawn z, not the previous frame.
+    /// The z of the previous frame.
     /// </summary>
     float last_z;
 
@@ -30,6 +30,7 @@ public class Mob_Change_Facing : MonoBehaviour
         {
             transform.rotation = Quaternion.Euler(0, 180, 0);
         }
+        last_z = z;
         
     }
 }

@@ -53,16 +53,16 @@ public class Mob_Spawner : MonoBehaviour
 
     void OnDisable()
     {
-        // The running coroutine never reads spawn_enabled, so this does not end a loop already
-        // started.
+        // Ends the running loop; OnEnable starts it again from the first entry.
         spawn_enabled = false;
+        StopAllCoroutines();
     }
 
     IEnumerator spawner()
     {
         yield return new WaitForSeconds(start_delay);
 
-        while (spawn_object_index < spawn_objects.Count)
+        while (spawn_enabled && spawn_object_index < spawn_objects.Count)
         {
             GameObject mob = spawn_objects[spawn_object_index];
 

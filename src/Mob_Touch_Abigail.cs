@@ -23,8 +23,8 @@ public class Mob_Touch_Abigail : MonoBehaviour
 
         first_PS_object = GameObject.FindGameObjectWithTag("first_PS");
         second_PS_object = GameObject.FindGameObjectWithTag("second_PS");
-        first_PS = first_PS_object.GetComponent<ParticleSystem>();
-        second_PS = second_PS_object.GetComponent<ParticleSystem>();
+        if (first_PS_object) first_PS = first_PS_object.GetComponent<ParticleSystem>();
+        if (second_PS_object) second_PS = second_PS_object.GetComponent<ParticleSystem>();
     }
 
     /// <summary>

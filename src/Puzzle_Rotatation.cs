@@ -66,8 +66,7 @@ public class Puzzle_Rotatation : MonoBehaviour {
             if (transform.eulerAngles.y <= target_piece.eulerAngles.y + match_offset)
             {
                 print("setting rotaiton to identity");
-                // Sets world identity rather than the target's rotation.
-                transform.rotation = Quaternion.identity;
+                transform.rotation = target_piece.rotation;
                 rotation_match = true;
             }
         }

@@ -98,9 +98,9 @@ public class Set_Abigail_Target : MonoBehaviour
 
         while (true)
         {
-            // Effectively zero remaining distance; arrival frees both hands, clears the order and
-            // disables this component.
-            if (abigail.remainingDistance <= float.Epsilon)
+            // Within the stopping distance; arrival frees both hands, clears the order and disables
+            // this component.
+            if (abigail.remainingDistance <= abigail.stoppingDistance)
             {
                 left_hand_select_script.sister_can_move = true;
                 right_hand_select_script.sister_can_move = true;

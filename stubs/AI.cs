@@ -8,6 +8,8 @@ namespace UnityEngine.AI
         bool has_path;
 
         public float speed { get; set; } = 3.5f;
+        // The agent stops this far short of its destination.
+        public float stoppingDistance { get; set; }
         public Vector3 velocity { get; set; }
 
         public Vector3 destination { get => has_path ? target : transform.position; set => SetDestination(value); }
@@ -34,7 +36,8 @@ namespace UnityEngine.AI
         {
             if (!enabled || !gameObject.activeInHierarchy) return;
             Vector3 from = transform.position;
-            Vector3 to = has_path ? Vector3.MoveTowards(from, target, speed * dt) : from;
+            float step = System.Math.Min(speed * dt, System.Math.Max(0, Vector3.Distance(from, target) - stoppingDistance));
+            Vector3 to = has_path ? Vector3.MoveTowards(from, target, step) : from;
             velocity = (to - from) / dt;
             // Compared exactly: the engine-like != would skip a last step under 1e-5.
             if (!to.Equals(from)) transform.position = to;

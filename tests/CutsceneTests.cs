@@ -165,10 +165,11 @@ public class CutsceneTests : Game
 
         Arrive(new Vector3(0, 0, 20));
         Assert.Equal(0, panels.current_panel);
+        Enemy("Mob", new Vector3(0, 0, 20)).SetActive(true);
         Arrive(new Vector3(0, 0, 20));
         Assert.Equal(1, panels.current_panel);
         Assert.True(state.in_cutscene);
-        Assert.Equal(new Vector3(3, 4, 3), abigail.transform.localScale);
+        Assert.Equal(new Vector3(0.01f, 0.01f, 0.01f), abigail.transform.localScale);
         Assert.True(start.GetComponent<Mob_Spawner>().enabled);
 
         Arrive(new Vector3(0, 0, 60), false);
@@ -179,6 +180,7 @@ public class CutsceneTests : Game
         Arrive(new Vector3(0, 0, 60));
         Assert.Equal(1, panels.current_panel);
         Assert.False(state.in_cutscene);
+        Assert.Equal(new Vector3(3, 4, 3), abigail.transform.localScale);
         Arrive(new Vector3(0, 0, 80));
         Assert.Equal(0, panels.current_panel);
     }

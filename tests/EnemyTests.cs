@@ -49,6 +49,14 @@ public class EnemyTests : Game
         Seconds(5);
         var names = System.Array.ConvertAll(spawner.GetComponentsInChildren<Move_To_Target>(), m => m.name);
         Assert.Equal(new[] { "Mob_0(Clone)", "Mob_1(Clone)", "Mob_2(Clone)", "Mob_0(Clone)" }, names);
+
+        spawner.enabled = false;
+        spawner.enabled = true;
+        Seconds(2.5f);
+        Assert.Equal(5, spawner.GetComponentsInChildren<Move_To_Target>().Length);
+        spawner.ToggleSpawn(false);
+        Seconds(4);
+        Assert.Equal(5, spawner.GetComponentsInChildren<Move_To_Target>().Length);
     }
 
     [Fact]
@@ -156,6 +164,7 @@ public class EnemyTests : Game
         game_over.AddComponent<Hold_Object_Reference>().given_object = restart.gameObject;
         game_over.SetActive(true);
         restart.Abigail = abigail;
+        restart.game_system = book;
         restart.game_over_child = restart.gameObject;
         restart.next_panel_star_on = Obj("Star_On", active: false);
         Frames();

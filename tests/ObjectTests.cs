@@ -125,6 +125,7 @@ public class ObjectTests : Game
         var go = Obj("Walk_Target", active: false);
         var target = go.AddComponent<Set_Abigail_Target>();
         agent.speed = 10;
+        agent.stoppingDistance = 1;
         target.target = Obj("Spot", position: Left(0) + new Vector3(24, 0, 18));
         target.one_time = true;
         target.can_move_after_arrival = true;
@@ -156,6 +157,7 @@ public class ObjectTests : Game
         var go = Obj("Locks", active: false);
         var disable = go.AddComponent<Disable_Select>();
         var check = go.AddComponent<Check_Select>();
+        check.one_time = true;
         check.off_star = Obj("Off_Star", active: false);
         check.on_star = Obj("On_Star");
         var ps = go.AddComponent<Disable_PS_For_Select>();

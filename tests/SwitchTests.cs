@@ -34,6 +34,7 @@ public class SwitchTests : Game
         appear.one_use = true;
         appear.gameObject.SetActive(true);
         var enemy = Obj("Last_Enemy", "Enemy", position: new Vector3(0, 50, 0));
+        Obj("Passer").AddComponent<BoxCollider>();
         Frames();
 
         agent.Warp(Vector3.zero);
@@ -180,6 +181,7 @@ public class SwitchTests : Game
         var snap = piece.AddComponent<Puzzle_Rotatation>();
         snap.target_piece = Obj("Piece_Target", position: new Vector3(10, 0, 3)).transform;
         snap.match_offset = 1;
+        snap.target_piece.rotation = Quaternion.Euler(0, 40, 0);
         var sparks = Obj("Sparks", active: false);
         sparks.AddComponent<ParticleSystem>();
         sparks.AddComponent<Find_Particle_Barrier>();
@@ -211,7 +213,7 @@ public class SwitchTests : Game
         Frames();
         Assert.Equal(31, piece.transform.eulerAngles.y, 3);
         Seconds(6);
-        Assert.Equal(Quaternion.identity, piece.transform.rotation);
+        Assert.Equal(snap.target_piece.rotation, piece.transform.rotation);
         Assert.Equal(new Vector3(10, 0, 3), piece.transform.position);
     }
 }
