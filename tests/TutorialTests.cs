@@ -141,5 +141,10 @@ public class TutorialTests : Game
         Assert.True(tutorial.tutorial_objects == null);
         Seconds(15);
         Assert.True(tutorial.text_billboard.enabled);
+        // Where the desk button stays shown, later presses start no step.
+        desk.gameObject.SetActive(true);
+        Press();
+        Press();
+        Assert.False(tutorial.plunger_arrow.activeSelf);
     }
 }
