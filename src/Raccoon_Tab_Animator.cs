@@ -46,19 +46,19 @@ public class Raccoon_Tab_Animator : MonoBehaviour
 
         for (int i = 0; i < raccoon_array.Length; i++)
         {
-            GameObject raccoon_list = raccoon_array[i];
+            GameObject raccoon = raccoon_array[i];
 
             float local_scale = scale_start + (scale_distance * distance_ratio);
             float local_rotation = rotation_z_start + (rotation_z_distance * distance_ratio);
 
-            raccoon_list.transform.localScale = new Vector3(local_scale , local_scale , local_scale);
+            raccoon.transform.localScale = new Vector3(local_scale , local_scale , local_scale);
 
-            Vector3 temp = raccoon_list.transform.rotation.eulerAngles;
+            Vector3 temp = raccoon.transform.rotation.eulerAngles;
 
             // Only Z is replaced; X and Y keep their current world values.
             temp = new Vector3(temp.x, temp.y, local_rotation);
 
-            raccoon_list.transform.rotation = Quaternion.Euler(temp);
+            raccoon.transform.rotation = Quaternion.Euler(temp);
         }
     }
 }

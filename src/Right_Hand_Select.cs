@@ -27,7 +27,7 @@ public class Right_Hand_Select : MonoBehaviour {
             respawn_script = panel_system.GetComponent<Spawn_Manager>();
             sound_script = GameObject.FindWithTag("Music_System").GetComponent<SoundManager>();
         }
-        catch (NullReferenceException preSwap) { Debug.Log(preSwap);}
+        catch (NullReferenceException e) { Debug.Log(e);}
 	}
 
 
