@@ -29,8 +29,7 @@ public class Cutscene_Leaf_Return : MonoBehaviour
             // An empty stars_array shows only the tab.
             for (int i = 0; i < stars_array.Length; i++)
             {
-                GameObject temp = stars_array[i];
-                temp.SetActive(true);
+                stars_array[i].SetActive(true);
             }
         }
     }

@@ -74,6 +74,6 @@ public class Pause_Menu: MonoBehaviour {
 	public void makeNewWand()
 	{
 		// The copy is parented to wand_location, so it follows that transform.
-		pause = Instantiate(clone, wand_location.transform) as GameObject;
+		pause = Instantiate(clone, wand_location.transform);
 	}
 }

@@ -374,7 +374,7 @@ public class Tutorial : MonoBehaviour
         trail_object_script.change_speed(30);
         trail_object_script.change_destination(tutorial_text.transform.position);
 
-        yield return new WaitForSeconds((float)1.4);
+        yield return new WaitForSeconds(1.4f);
 
         //Set up text
         tutorial_text.SetActive(true);
