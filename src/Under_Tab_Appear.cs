@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Under_Tab_Appear : MonoBehaviour
+public class Under_Tab_Appear : MonoBehaviour
 {
 	public GameObject[] tabs;
 	public GameObject underground;
